@@ -12,5 +12,41 @@ namespace iPodRip.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:8765/faq")]
+        public string FAQUrl {
+            get {
+                return ((string)(this["FAQUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:8765/about")]
+        public string AboutUrl {
+            get {
+                return ((string)(this["AboutUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:8765/report")]
+        public string ProblemReportUrl {
+            get {
+                return ((string)(this["ProblemReportUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:8765/manifest.xml")]
+        public string ManifestUrl {
+            get {
+                return ((string)(this["ManifestUrl"]));
+            }
+        }
     }
 }

@@ -494,7 +494,7 @@ namespace iPodRip.controller.ripper
                     }
                     else
                     {
-
+                        exporterComplete = false; exporterFailed = false;
                         exporter.PerformCopy(fileDir, "[Title]", null, IPodFileExporter.FilenameCollisionBehavior.ADD_TRACK_NUMBER_PREFIX);
 
                         // hack for SharePodLib's asynchronous copy
@@ -547,7 +547,7 @@ namespace iPodRip.controller.ripper
             // On the exporter path, the returned name is rebuilt from the title with invalid
             // characters turned into '_'. For example, "A/B" gives "A_B.mp3". An empty title is
             // changed to "Unknown" on the track itself.
-            if (!temporaryFilename.Substring(1, 1).Equals(":"))
+            if (null != filename && !temporaryFilename.Substring(1, 1).Equals(":"))
             {
                 String musicext = Path.GetExtension(queueTrack.Track.FilePath);
 
@@ -775,6 +775,7 @@ namespace iPodRip.controller.ripper
                 // Any failure, including an Abort chosen in TrackFailed, ends the worker loop with
                 // Error.
                 Logger.Log("processJob failed.", e);
+                errorMessage = e.Message;
                 stopReason = StopReasonEnum.Error;
             }
         }
@@ -864,7 +865,7 @@ namespace iPodRip.controller.ripper
 
                     if (ripToFolderDirs && id3v1.Album != null)
                     {
-                        string albumDir = Path.GetDirectoryName(filename) +
+                        string albumDir = ripToFolder +
                             Path.DirectorySeparatorChar + cleanPathname(id3v1.Artist) +
                             Path.DirectorySeparatorChar + cleanPathname(id3v1.Album) +
                             Path.DirectorySeparatorChar;

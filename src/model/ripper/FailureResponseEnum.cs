@@ -1,0 +1,9 @@
+namespace iPodRip.model.ripper
+{
+    public enum FailureResponseEnum
+    {
+        Abort,
+        Retry,
+        Skip
+    }
+}

@@ -1,0 +1,8 @@
+namespace iPodRip.model.ripper
+{
+    public enum RipToEnum
+    {
+        iTunes,
+        Folder
+    }
+}

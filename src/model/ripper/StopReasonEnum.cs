@@ -1,0 +1,14 @@
+namespace iPodRip.model.ripper
+{
+    public enum StopReasonEnum
+    {
+        None,
+        Cancelled,
+        Completed,
+        Error,
+        Expired,
+        NotConfigured,
+        ConnectTimeout,
+        ConnectFailed
+    }
+}

@@ -1,0 +1,10 @@
+namespace iPodRip.model.ripper
+{
+    public enum TrackStatusEnum
+    {
+        None,
+        Queued,
+        Ripping,
+        Completed
+    }
+}

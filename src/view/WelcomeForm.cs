@@ -125,10 +125,12 @@ namespace iPodRip.view
         }
 
         /// <summary>
-        /// Asks about iTunes, the registration and updates, then looks for the device.
+        /// Asks about iTunes, the registration and updates, then looks for the device. Once only:
+        /// Mono raises Shown again each time the window comes back.
         /// </summary>
         private void WelcomeForm_Shown(object sender, EventArgs e)
         {
+            Shown -= new EventHandler(WelcomeForm_Shown);
             if (iTunesHelper.IsRunning())
             {
                 MessageBox.Show(this, StringResource.Translate("iTunes is currently running.\\n\\nWe suggest that you close iTunes before continuing."), StringResource.Translate("iTunes is Running"));

@@ -28,8 +28,8 @@ namespace iPodRip.Tests
         {
             TestDevice device = new TestDevice()
                 .Track(1, "Song One", "Band", "First").Track(2, "Song Two", "Band", "Second")
-                .Track(3, "Loose", "Nobody", "None", tagged: false)
-                .Playlist("iPod", true, false, 1, 2, 3).Playlist("Mix", false, false, 2, 3).Plug();
+                .Track(3, "Loose", "Nobody", "None", tagged: false).Track(4, "24/7", "Band", "First")
+                .Playlist("iPod", true, false, 1, 2, 3, 4).Playlist("Mix", false, false, 2, 3).Plug();
             string folder = TestDevice.NewFolder("out");
             Ui.Answer(f => DialogResult.Cancel);
 
@@ -38,7 +38,8 @@ namespace iPodRip.Tests
             Assert.True(File.Exists(Path.Combine(folder, "Band", "First", "Band - Song One.mp3")));
             Assert.True(File.Exists(Path.Combine(folder, "Band", "Second", "Band - Song Two.mp3")));
             Assert.True(File.Exists(Path.Combine(folder, "Nobody", "Loose.mp3")));
-            Assert.Equal(3, Directory.GetFiles(folder, "*", SearchOption.AllDirectories).Length);
+            Assert.True(File.Exists(Path.Combine(folder, "Band", "First", "Band - 24 7.mp3")));
+            Assert.Equal(4, Directory.GetFiles(folder, "*", SearchOption.AllDirectories).Length);
             Assert.True(Ui.Field<PictureBox>(form, "CheckPictureBox").Visible);
             Assert.Equal("All songs and playlists imported successfully!", Ui.Field<Label>(form, "CurrentLabel").Text);
             form.Close();

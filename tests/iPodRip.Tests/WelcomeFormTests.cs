@@ -50,6 +50,43 @@ namespace iPodRip.Tests
         }
 
         /// <summary>
+        /// Taking the device away closes the manual window and brings the welcome window back
+        /// looking for it; putting it back enables the start buttons again.
+        /// </summary>
+        [Fact]
+        public void ADeviceTakenAwayClosesTheRippingFormUntilItIsBack()
+        {
+            TestDevice device = new TestDevice().Track(1, "Song", "Band", "First").Playlist("iPod", true, false, 1).Plug();
+            Registration.LastUpdateCheck = DateTime.Now;
+            Ui.Answer(f => DialogResult.Cancel);
+            WelcomeForm welcome = Start();
+            Ui.Field<Button>(welcome, "ManualButton").PerformClick();
+            Assert.False(welcome.Visible);
+
+            // The welcome window's search pumps messages until the device is back, so this timer
+            // checks it from inside that loop and then puts the device back.
+            string away = device.Root + "-away";
+            bool back = false, searching = false;
+            Timer check = new Timer();
+            check.Interval = 50;
+            check.Tick += delegate
+            {
+                if (Ui.Field<iPodRip.view.Panel>(welcome, "StatusPanel").Text != "No iPod found! Plug in your iPod...") return;
+                check.Stop();
+                searching = welcome.Visible && !Application.OpenForms.OfType<ManualForm>().Any()
+                    && !Ui.Field<Button>(welcome, "AutomaticButton").Enabled && !Ui.Field<Button>(welcome, "ManualButton").Enabled;
+                Directory.Move(away, device.Root);
+                back = true;
+            };
+            Directory.Move(device.Root, away);
+            check.Start();
+            Ui.WaitFor(() => back && Ui.Field<Button>(welcome, "AutomaticButton").Enabled && Ui.Field<Button>(welcome, "ManualButton").Enabled);
+            Assert.True(searching);
+            Assert.StartsWith("iPod Classic\n1 songs, 1 playlists", Ui.Field<iPodRip.view.Panel>(welcome, "StatusPanel").Text);
+            welcome.Close();
+        }
+
+        /// <summary>
         /// A newer release is offered once a day; an older one or a missing manifest shows nothing.
         /// </summary>
         [Fact]

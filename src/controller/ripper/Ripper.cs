@@ -508,7 +508,7 @@ namespace iPodRip.controller.ripper
                     // Only files written by the exporter in folder mode are renamed from their ID3
                     // tags.
                     if (ripTo == RipToEnum.Folder && !temporaryFilename.Substring(1, 1).Equals(":"))
-                        renameFile(filename);
+                        renameFile(exportedFilename(queueTrack, fileDir));
 
                     // No exception, stop trying last operation.
                     retry = false;
@@ -544,27 +544,32 @@ namespace iPodRip.controller.ripper
                     }
                 }
             } while (retry);
-            // On the exporter path, the returned name is rebuilt from the title with invalid
-            // characters turned into '_'. For example, "A/B" gives "A_B.mp3". An empty title is
-            // changed to "Unknown" on the track itself.
             if (null != filename && !temporaryFilename.Substring(1, 1).Equals(":"))
             {
-                String musicext = Path.GetExtension(queueTrack.Track.FilePath);
-
-                if (queueTrack.Track.Title.Equals(""))
-                    queueTrack.Track.Title = "Unknown";
-
-                String musicfilename = queueTrack.Track.Title;
-                foreach (char invalidFileNameChar in Path.GetInvalidFileNameChars())
-                {
-                    musicfilename = musicfilename.Replace(invalidFileNameChar, '_');
-                }
-                fileDir = fileDir + musicfilename + musicext;
-
-                return fileDir;
+                return exportedFilename(queueTrack, fileDir);
             }
             else
                 return filename;
+        }
+
+        /// <summary>
+        /// The name the exporter gives its copy in fileDir: the title with invalid characters
+        /// turned into '_'. For example, "A/B" gives "A_B.mp3". An empty title is changed to
+        /// "Unknown" on the track itself.
+        /// </summary>
+        private string exportedFilename(QueueTrack queueTrack, String fileDir)
+        {
+            String musicext = Path.GetExtension(queueTrack.Track.FilePath);
+
+            if (queueTrack.Track.Title.Equals(""))
+                queueTrack.Track.Title = "Unknown";
+
+            String musicfilename = queueTrack.Track.Title;
+            foreach (char invalidFileNameChar in Path.GetInvalidFileNameChars())
+            {
+                musicfilename = musicfilename.Replace(invalidFileNameChar, '_');
+            }
+            return fileDir + musicfilename + musicext;
         }
 
         /// <summary>

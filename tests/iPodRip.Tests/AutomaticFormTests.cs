@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using SharePodLib;
+using iPodRip.controller.registration;
 using iPodRip.controller.ripper;
 using iPodRip.model.registration;
 using iPodRip.model.ripper;
@@ -84,6 +86,40 @@ namespace iPodRip.Tests
             Assert.Equal(StopReasonEnum.Error, ripper.StopReason);
             Assert.Contains(ripper.ErrorMessage, Ui.Field<System.Windows.Forms.Panel>(form, "StatusLabel").Text);
             form.Close();
+        }
+
+        /// <summary>
+        /// A Stop that times out while a track is copying leaves that worker in charge: a Start
+        /// meanwhile runs no second worker beside it.
+        /// </summary>
+        [Fact]
+        public void StartAfterATimedOutStopRunsNoSecondWorker()
+        {
+            new TestDevice().Track(1, "Song", "Band", "First").Plug();
+            IPod device = IPod.GetConnectedIPod();
+            Ripper ripper = new Ripper(device);
+            ripper.RipTo = RipToEnum.Folder;
+            ripper.RipToFolder = TestDevice.NewFolder("stop");
+            ManualResetEvent copying = new ManualResetEvent(false), release = new ManualResetEvent(false);
+            int starting = 0;
+            ripper.Starting += delegate { starting++; };
+            ripper.TrackStarted += delegate { copying.Set(); release.WaitOne(); };
+            long count = Registration.TrackCount;
+            try
+            {
+                ripper.Queue.Add(new QueueJob(null, new List<QueueTrack> { new QueueTrack(device.Tracks[0]) }));
+                Assert.True(copying.WaitOne(10000));
+                ripper.Stop();
+                ripper.Start();
+                Assert.Equal(1, starting);
+            }
+            finally
+            {
+                release.Set();
+                ripper.Stop();
+                Registration.TrackCount = count;
+                Registrar.SaveRegistration();
+            }
         }
     }
 }

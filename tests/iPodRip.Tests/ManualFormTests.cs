@@ -103,6 +103,8 @@ namespace iPodRip.Tests
                 Assert.Equal(new[] { "Blue Song", "Red Song" }, Column(tracks, 0));
                 search.Text = "dark";
                 Assert.Equal(new[] { "Night" }, Column(tracks, 0));
+                search.Text = "Dark";
+                Assert.Equal(new[] { "Night" }, Column(tracks, 0));
                 search.Text = "";
                 Assert.Equal(3, tracks.Items.Count);
 

@@ -138,9 +138,9 @@ namespace iPodRip.controller.logging
                             string truncated = File.ReadAllText(FILE_NAME);
                             // Cuts to the last LOG_RESET_SIZE characters, so a 50,001-byte file
                             // becomes the "(truncated)" marker plus 25,000 characters. The split
-                            // can land mid-entry, and a file of multi-byte characters could pass
-                            // the byte limit with fewer characters than the reset size.
-                            string newContents = "(truncated)\r\n" + truncated.Substring(truncated.Length - LOG_RESET_SIZE);
+                            // can land mid-entry, and a file of multi-byte characters that passes
+                            // the byte limit with fewer characters is kept whole.
+                            string newContents = "(truncated)\r\n" + truncated.Substring(Math.Max(0, truncated.Length - LOG_RESET_SIZE));
                             File.WriteAllText(FILE_NAME, newContents);
                         }
                     }

@@ -26,8 +26,8 @@ namespace iPodRip.controller.ripper
     public class Ripper : IDisposable
     {
         /// <summary>
-        /// Milliseconds Stop waits for the worker. After that, workerThread is cleared whether or
-        /// not the thread has ended.
+        /// Milliseconds Stop waits for the worker. If it has not ended by then, workerThread stays
+        /// set until the worker clears it, so Start runs no second worker beside it.
         /// </summary>
         private const int THREAD_JOIN_TIMEOUT = 2000;
 
@@ -215,9 +215,8 @@ namespace iPodRip.controller.ripper
             // The worker polls stopReason between tracks and jobs. Cancelled also suppresses the
             // Started, Idle and track events it would still raise.
             stopReason = StopReasonEnum.Cancelled;
-            try { workerThread.Join(THREAD_JOIN_TIMEOUT); }
+            try { if (workerThread.Join(THREAD_JOIN_TIMEOUT)) workerThread = null; }
             catch (Exception) { }
-            workerThread = null;
             if (null != Stopped) { Stopped(this, null); }
         }
 
@@ -713,7 +712,7 @@ namespace iPodRip.controller.ripper
                     }
                     if (tempfile != null)
                     {
-                        importTrackIntoItunes(activeTrack, tempfile);
+                        bool imported = importTrackIntoItunes(activeTrack, tempfile);
                         // The temporary copy is deleted after import so the next track's lookup
                         // finds only its own file.
                         if (File.Exists(localFilename))
@@ -724,6 +723,8 @@ namespace iPodRip.controller.ripper
                             }
                             catch (Exception) { }
                         }
+                        // A track iTunes did not take stays out of the history and the trial count.
+                        if (!imported) localFilename = null;
                     }
                 }
                 activeTrack = null;

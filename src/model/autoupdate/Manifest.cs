@@ -31,9 +31,10 @@ namespace iPodRip.model.autoupdate
 		{
 			try
 			{
-				WebClient webClient = new WebClient();
 				// This variable holds the downloaded XML text, not a URL.
-				string manifestUrl = webClient.DownloadString(new Uri(url));				
+				string manifestUrl;
+				using (WebClient webClient = new WebClient())
+					manifestUrl = webClient.DownloadString(new Uri(url));
 
 				XmlSerializer serializer = new XmlSerializer(typeof(Manifest));
 				XmlReaderSettings settings = new XmlReaderSettings();
@@ -41,7 +42,9 @@ namespace iPodRip.model.autoupdate
 				// in external entities.
 				settings.DtdProcessing = DtdProcessing.Prohibit;
 				settings.XmlResolver = null;
-				Manifest manifest = (Manifest)serializer.Deserialize(XmlReader.Create(new StringReader(manifestUrl), settings));
+				Manifest manifest;
+				using (XmlReader reader = XmlReader.Create(new StringReader(manifestUrl), settings))
+					manifest = (Manifest)serializer.Deserialize(reader);
 				
 				return manifest;
 			}

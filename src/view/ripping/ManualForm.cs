@@ -422,16 +422,14 @@ namespace iPodRip.view.ripping
                     listViewItem.ImageKey = "";
                     break;
                 case TrackStatusEnum.Queued:
-                    // The translated status word is used as the ImageList key, and the keys are
-                    // registered as "Queued", "Ripping" and "Completed". The icon only shows when
-                    // the translation returns those same words.
-                    listViewItem.ImageKey = StringResource.Translate("Queued");
+                    // The keys are the ImageList's own names, which are never translated.
+                    listViewItem.ImageKey = "Queued";
                     break;
                 case TrackStatusEnum.Ripping:
-                    listViewItem.ImageKey = StringResource.Translate("Ripping");
+                    listViewItem.ImageKey = "Ripping";
                     break;
                 case TrackStatusEnum.Completed:
-                    listViewItem.ImageKey = StringResource.Translate("Completed");
+                    listViewItem.ImageKey = "Completed";
                     break;
             }
         }
@@ -468,12 +466,11 @@ namespace iPodRip.view.ripping
 
                 foreach (var track in playlist.Tracks)
                 {
-                    // Filter is compared as given against lower-cased fields, so it only matches
-                    // if it is already lower case. Title, album and album artist are searched; the
-                    // artist column is not.
-                    if (track.Title.ToLower().Contains(Filter) || 
-                        track.Album.ToLower().Contains(Filter) ||
-                        track.AlbumArtist.ToLower().Contains(Filter))
+                    // The filter and the fields are compared in lower case. Title, album and album
+                    // artist are searched; the artist column is not.
+                    if (track.Title.ToLower().Contains(Filter.ToLower()) || 
+                        track.Album.ToLower().Contains(Filter.ToLower()) ||
+                        track.AlbumArtist.ToLower().Contains(Filter.ToLower()))
                     {
                         tracks.Add(track);
                     }

@@ -31,10 +31,9 @@ namespace iPodRip.model.autoupdate
 		{
 			try
 			{
-				// This variable holds the downloaded XML text, not a URL.
-				string manifestUrl;
+				string manifestXml;
 				using (WebClient webClient = new WebClient())
-					manifestUrl = webClient.DownloadString(new Uri(url));
+					manifestXml = webClient.DownloadString(new Uri(url));
 
 				XmlSerializer serializer = new XmlSerializer(typeof(Manifest));
 				XmlReaderSettings settings = new XmlReaderSettings();
@@ -42,11 +41,8 @@ namespace iPodRip.model.autoupdate
 				// in external entities.
 				settings.DtdProcessing = DtdProcessing.Prohibit;
 				settings.XmlResolver = null;
-				Manifest manifest;
-				using (XmlReader reader = XmlReader.Create(new StringReader(manifestUrl), settings))
-					manifest = (Manifest)serializer.Deserialize(reader);
-				
-				return manifest;
+				using (XmlReader reader = XmlReader.Create(new StringReader(manifestXml), settings))
+					return (Manifest)serializer.Deserialize(reader);
 			}
 			catch (Exception e)
 			{

@@ -444,8 +444,8 @@ namespace iPodRip.controller.ripper
             // Source path is the drive root taken from the iTunes folder path plus the track's
             // device path. For example, a folder path of "E:\..." gives "E:\" + FilePath. The
             // folder path must be at least three characters long.
-            string temporaryFilename = device.FileSystem.ITunesFolderPath.Substring(0,3) + queueTrack.Track.FilePath;
-            Console.WriteLine("Source :" + temporaryFilename);
+            string sourceFilename = device.FileSystem.ITunesFolderPath.Substring(0,3) + queueTrack.Track.FilePath;
+            Console.WriteLine("Source :" + sourceFilename);
             String trackTitle = cleanStringForFilename(queueTrack.Track.Title);
             String trackName = trackTitle + Path.GetExtension(queueTrack.Track.FilePath);
             // Artist and title are cut to 75 characters. A 120-character title keeps its first 75.
@@ -486,9 +486,9 @@ namespace iPodRip.controller.ripper
                     // A drive-letter source is copied directly to the target name. Otherwise the
                     // exporter writes into fileDir using the title pattern, prefixing a track
                     // number on name clashes.
-                    if (temporaryFilename.Substring(1, 1).Equals(":"))
+                    if (sourceFilename.Substring(1, 1).Equals(":"))
                     {
-                        device.FileSystem.CopyFileFromDevice(temporaryFilename, filename);
+                        device.FileSystem.CopyFileFromDevice(sourceFilename, filename);
 
                     }
                     else
@@ -499,14 +499,14 @@ namespace iPodRip.controller.ripper
                         // hack for SharePodLib's asynchronous copy
                         while (!exporterComplete)
                         {
-                            if (exporterFailed) { Exception e = new Exception(exporterError); throw e; }
+                            if (exporterFailed) { throw new Exception(exporterError); }
                         }
-                        if (exporterFailed) { Exception e = new Exception(exporterError); throw e; }
+                        if (exporterFailed) { throw new Exception(exporterError); }
                     }
 
                     // Only files written by the exporter in folder mode are renamed from their ID3
                     // tags.
-                    if (ripTo == RipToEnum.Folder && !temporaryFilename.Substring(1, 1).Equals(":"))
+                    if (ripTo == RipToEnum.Folder && !sourceFilename.Substring(1, 1).Equals(":"))
                         renameFile(exportedFilename(queueTrack, fileDir));
 
                     // No exception, stop trying last operation.
@@ -543,7 +543,7 @@ namespace iPodRip.controller.ripper
                     }
                 }
             } while (retry);
-            if (null != filename && !temporaryFilename.Substring(1, 1).Equals(":"))
+            if (null != filename && !sourceFilename.Substring(1, 1).Equals(":"))
             {
                 return exportedFilename(queueTrack, fileDir);
             }
@@ -798,7 +798,7 @@ namespace iPodRip.controller.ripper
                 string[] filenames = Directory.GetFiles(Application.LocalUserAppDataPath);
                 foreach (string filename in filenames) 
                 { 
-                    if (Path.GetFileName(filename).ToLower() != "iPodRip.log".ToLower())
+                    if (Path.GetFileName(filename).ToLower() != Logger.LOG_FILENAME.ToLower())
                     {
                         File.Delete(filename); 
                     }

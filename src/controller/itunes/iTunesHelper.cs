@@ -43,15 +43,13 @@ namespace iPodRip.controller.itunes
                 // The plain Program Files path is checked first and wins when both folders hold
                 // the executable.
                 if ( Directory.Exists(DEFAULT_INSTALLATION_PATH) ) {
-	                string dir = DEFAULT_INSTALLATION_PATH;
 	                // A folder with no executable does not count as an installation.
-	                if ( File.Exists(dir+"\\itunes.exe") ) {
+	                if ( File.Exists(DEFAULT_INSTALLATION_PATH + "\\" + APPLICATION_EXECUTABLE) ) {
 		                return DEFAULT_INSTALLATION_PATH;
 	                }
                 }
                 if ( Directory.Exists(DEFAULT_INSTALLATION_PATH64) ) {
-	                string dir = DEFAULT_INSTALLATION_PATH64;
-	                if ( File.Exists(dir+"\\itunes.exe") ) {
+	                if ( File.Exists(DEFAULT_INSTALLATION_PATH64 + "\\" + APPLICATION_EXECUTABLE) ) {
 		                return DEFAULT_INSTALLATION_PATH64;
 	                }
                 }
@@ -76,7 +74,7 @@ namespace iPodRip.controller.itunes
             if ( null == installationPath ) return "";
 
             try {
-                FileVersionInfo info = FileVersionInfo.GetVersionInfo(installationPath + "\\itunes.exe");
+                FileVersionInfo info = FileVersionInfo.GetVersionInfo(installationPath + "\\" + APPLICATION_EXECUTABLE);
                 // FileVersion can be null when the file has no version resource.
                 return info.FileVersion;
             }

@@ -42,7 +42,7 @@ namespace iPodRip.view.ripping
         private OLVColumn PlaylistsColumn;
         private ContextMenuStrip PlaylistPopupMenu;
         private ToolStripMenuItem RipPlayListsMenu;
-        private ToolStripMenuItem toolStripMenuItem1;
+        private ToolStripMenuItem faqToolStripMenuItem;
         private ToolStripMenuItem fileToolStripMenuItem1;
         private ToolStripMenuItem CloseMenuItem;
         private ToolStripMenuItem helpToolStripMenuItem1;
@@ -54,11 +54,11 @@ namespace iPodRip.view.ripping
         private ToolStripMenuItem RegisterMenuItem;
         private ManualPanel ManualPanel;
         private Timer StatusTimer;
-        private ToolStripSeparator FAQMenuItem;
+        private ToolStripSeparator AboutSeparator;
         private bool notConfiguredRetry = false;
         private FailureResponseEnum trackFailedResponse = FailureResponseEnum.Abort;
         private ToolStripMenuItem ReportProblemMenu;
-        private ToolStripMenuItem toolStripMenuItem2;
+        private ToolStripMenuItem FAQMenuItem;
         private PictureBox cmdRipPlaylist;
         private DateTime lastStatusDate;
         private string lastStatus = "";
@@ -97,7 +97,7 @@ namespace iPodRip.view.ripping
             displayDeviceDetails();
         }
 
-        private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
+        private void ManualForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             Status = StringResource.Translate("Stopping");
             // Stops the ripper before showing the welcome form again, so no handler touches this
@@ -626,7 +626,7 @@ namespace iPodRip.view.ripping
             loadTracks();
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void faqToolStripMenuItem_Click(object sender, EventArgs e)
         {
             BrowserHelper.ShowFAQ();
         }
@@ -731,8 +731,8 @@ namespace iPodRip.view.ripping
 
             // Hit-tests at the button's own position, moved up by twice its height, to find the
             // row it was placed beside. This throws if no row is at that point.
-            int ti = PlayListListView.GetItemAt(cmdRipPlaylist.Location.X, cmdRipPlaylist.Location.Y - cmdRipPlaylist.Size.Height * 2).Index;
-            PlayListListView.Items[ti].Selected = true;
+            int index = PlayListListView.GetItemAt(cmdRipPlaylist.Location.X, cmdRipPlaylist.Location.Y - cmdRipPlaylist.Size.Height * 2).Index;
+            PlayListListView.Items[index].Selected = true;
 
             PlayListListView.MultiSelect = true;
 
@@ -806,7 +806,7 @@ namespace iPodRip.view.ripping
             form.ShowDialog(this);
         }
 
-        private void toolStripMenuItem2_Click(object sender, EventArgs e)
+        private void FAQMenuItem_Click(object sender, EventArgs e)
         {
             BrowserHelper.ShowFAQ();
         }
@@ -848,13 +848,13 @@ namespace iPodRip.view.ripping
             this.helpToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.RegisterMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.ReportProblemMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-            this.FAQMenuItem = new System.Windows.Forms.ToolStripSeparator();
+            this.FAQMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.AboutSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.AboutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.faqToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.PlaylistPopupMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.RipPlayListsMenu = new System.Windows.Forms.ToolStripMenuItem();
@@ -932,8 +932,8 @@ namespace iPodRip.view.ripping
             this.helpToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.RegisterMenuItem,
             this.ReportProblemMenu,
-            this.toolStripMenuItem2,
             this.FAQMenuItem,
+            this.AboutSeparator,
             this.AboutMenuItem});
             this.helpToolStripMenuItem1.Name = "helpToolStripMenuItem1";
             this.helpToolStripMenuItem1.Size = new System.Drawing.Size(44, 20);
@@ -953,17 +953,17 @@ namespace iPodRip.view.ripping
             this.ReportProblemMenu.Text = "Report a &Problem";
             this.ReportProblemMenu.Click += new System.EventHandler(this.ReportProblemMenu_Click);
             // 
-            // toolStripMenuItem2
-            // 
-            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Size = new System.Drawing.Size(221, 22);
-            this.toolStripMenuItem2.Text = "Frequently Asked Questions";
-            this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
-            // 
             // FAQMenuItem
             // 
             this.FAQMenuItem.Name = "FAQMenuItem";
-            this.FAQMenuItem.Size = new System.Drawing.Size(218, 6);
+            this.FAQMenuItem.Size = new System.Drawing.Size(221, 22);
+            this.FAQMenuItem.Text = "Frequently Asked Questions";
+            this.FAQMenuItem.Click += new System.EventHandler(this.FAQMenuItem_Click);
+            // 
+            // AboutSeparator
+            // 
+            this.AboutSeparator.Name = "AboutSeparator";
+            this.AboutSeparator.Size = new System.Drawing.Size(218, 6);
             // 
             // AboutMenuItem
             // 
@@ -990,18 +990,18 @@ namespace iPodRip.view.ripping
             // helpToolStripMenuItem
             // 
             this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem1,
+            this.faqToolStripMenuItem,
             this.aboutToolStripMenuItem});
             this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             this.helpToolStripMenuItem.Size = new System.Drawing.Size(44, 20);
             this.helpToolStripMenuItem.Text = "&Help";
             // 
-            // toolStripMenuItem1
+            // faqToolStripMenuItem
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(107, 22);
-            this.toolStripMenuItem1.Text = "&FAQ";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.faqToolStripMenuItem.Name = "faqToolStripMenuItem";
+            this.faqToolStripMenuItem.Size = new System.Drawing.Size(107, 22);
+            this.faqToolStripMenuItem.Text = "&FAQ";
+            this.faqToolStripMenuItem.Click += new System.EventHandler(this.faqToolStripMenuItem_Click);
             // 
             // aboutToolStripMenuItem
             // 
@@ -1225,7 +1225,7 @@ namespace iPodRip.view.ripping
             this.Name = "ManualForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "iRip";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainForm_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ManualForm_FormClosed);
             this.Load += new System.EventHandler(this.ManualForm_Load);
             this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ManualForm_KeyPress);
             this.TracksPopupMenu.ResumeLayout(false);
